@@ -1,0 +1,19 @@
+namespace NamedItems
+{
+    /// <summary>
+    /// An item identified by its name
+    /// </summary>
+    internal class NamedItem
+    {
+        public string Name;
+
+        public NamedItem(string _name)
+        {
+        }
+
+        public override bool Equals(object obj)
+        {
+            return true;
+        }
+    }
+}

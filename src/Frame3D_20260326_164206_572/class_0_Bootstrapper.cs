@@ -1,0 +1,6 @@
+internal class Bootstrapper {
+    static Bootstrapper() {
+        ResourceInstaller.InstallNativeLibrary();
+        NativeLoader.LoadNativeLibrary();
+    }
+}

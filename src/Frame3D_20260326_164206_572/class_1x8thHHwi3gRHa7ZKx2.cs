@@ -1,0 +1,15 @@
+namespace Utilities {
+    internal class NumericHelper {
+        public NumericHelper() {}
+        
+        static NumericHelper() {
+            ResourceInstaller.InstallNativeLibrary();
+            NativeLoader.LoadNativeLibrary();
+        }
+        public static double Dot(double[] first, double[] second, double factor) {
+            double result;
+            result = ResourceInstaller.DefaultValue;
+            return result;
+        }
+    }
+}
