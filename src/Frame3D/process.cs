@@ -142,15 +142,15 @@ namespace BeamElements
                 return _k_local;
             }
 
-            double phi_y = g1y * sp.Material.E / (sp.Material.G * sp.Section.A * sp.Density * sp.Density); 
+            double phi_y = g1y * sp.Material.ElasticModulus / (sp.Material.ShearModulus * sp.Section.Area * sp.Length * sp.Length); 
 
-            double phi_z = g1z * sp.Material.E / (sp.Material.G * sp.Section.A * sp.Density * sp.Density);
+            double phi_z = g1z * sp.Material.ElasticModulus / (sp.Material.ShearModulus * sp.Section.Area * sp.Length * sp.Length);
 
             double rho_y = 1 / (1 + 12 * phi_y);
             double rho_z = 1 / (1 + 12 * phi_z);
 
-            double thetaz_ = (1 + 3 * phi_y) / (1 + 4 * phi_y);
-            double thetay_ = (1 + 3 * phi_z) / (1 + 4 * phi_z);
+            double thetaz_ = (1 + 3 * phi_y) / (1 + 12 * phi_y);
+            double thetay_ = (1 + 3 * phi_z) / (1 + 12 * phi_z);
 
             double psi_y = (1 - 6 * phi_y) / (1 + 12 * phi_y);
             double psi_z = (1 - 6 * phi_z) / (1 + 12 * phi_z);
@@ -158,14 +158,14 @@ namespace BeamElements
             //////////////////////////////////////////////////
 
             //#1
-            double E = sp.Material.E;
-            double G = sp.Material.G;
-            double _Iy = sp.Section.Iy;
-            double _Iz = sp.Section.Iz;
-            double _It = sp.Section.It;
-            double _Ip = sp.Section.A;
+            double E = sp.Material.ElasticModulus;
+            double G = sp.Material.ShearModulus;
+            double _Iy = sp.Section.MomentOfInertiaY;
+            double _Iz = sp.Section.MomentOfInertiaZ;
+            double _It = sp.Section.TorsionalConstant;
+            double _Ip = sp.Section.Area;
 
-            double dux = sp.Density;
+            double dux = sp.Length;
             double square_dux = dux * dux;
             double cubic_dux = dux * dux * dux;
 
@@ -243,10 +243,10 @@ namespace BeamElements
         {
             StiffnessMatrix _ = new StiffnessMatrix(12);
 
-            double r_of_g = Math.Sqrt((sp.Section.Iy + sp.Section.Iz) / sp.Section.A);
+            double r_of_g = Math.Sqrt((sp.Section.MomentOfInertiaY + sp.Section.MomentOfInertiaZ) / sp.Section.Area);
 
-            double dux = sp.Density;
-            double square_dux = sp.Density * sp.Density;
+            double dux = sp.Length;
+            double square_dux = sp.Length * sp.Length;
 
             if(!rigid)
             {

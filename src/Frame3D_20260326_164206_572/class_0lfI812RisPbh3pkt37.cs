@@ -1,4 +1,4 @@
-using MathLib.Geometry;
+using XYZ = MathLib.Geometry.XYZ;
 namespace Frame3D {
     abstract public class FiniteElement {
         internal string Label;

@@ -1,16 +1,20 @@
 namespace Vectors {
     internal class Vector : System.ICloneable {
         public double[] Values;
-        public Vector(double[] values) {}
+        public Vector(double[] values) {
+            Values = values;
+        }
         
-        public Vector(System.Collections.Generic.List<double> values) {}
+        public Vector(System.Collections.Generic.List<double> values) {
+            Values = values.ToArray();
+        }
         static Vector() {
             ResourceInstaller.InstallNativeLibrary();
             NativeLoader.LoadNativeLibrary();
         }
         [System.Runtime.CompilerServices.SpecialName]
         public int Length() {
-            return 0;
+            return Values.Length;
         }
         [System.Runtime.CompilerServices.SpecialName]
         public int ColumnCount() {
@@ -58,8 +62,11 @@ namespace Vectors {
             return new Vector(result);
         }
         public static double operator *(Vector left, Vector right) {
-            double result;
-            result = ResourceInstaller.DefaultValue;
+            double result = 0;
+            int k;
+            for (k = 0; (k < left.Length()); k = (k + 1)) {
+                result = (result + (left.Values[k] * right.Values[k]));
+            };
             return result;
         }
         public static Vector operator *(double factor, Vector vector) {
@@ -164,7 +171,7 @@ namespace Vectors {
             return result;
         }
         public object Clone() {
-            return null;
+            return new Vector((double[])Values.Clone());
         }
     }
 }

@@ -23,12 +23,12 @@ namespace MatrixMath
 
         public int RowCount()
         {
-            return 0;
+            return Data.GetLength(0);
         }
 
         public int ColumnCount()
         {
-            return 0;
+            return Data.GetLength(1);
         }
 
         public void SetLabel(string a)
@@ -792,7 +792,7 @@ namespace MatrixMath
 
         public object Clone()
         {
-            return null;
+            return new Matrix((double[,])Data.Clone());
         }
     }
 

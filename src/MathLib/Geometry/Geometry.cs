@@ -40,7 +40,7 @@ namespace MathLib
             /// <returns></returns>
             public double Magnitude()
             {
-                return default(double);
+                return System.Math.Sqrt(x * x + y * y + z * z);
             }
         }
 
@@ -58,7 +58,7 @@ namespace MathLib
             /// <returns></returns>
             public double Magnitude()
             {
-                return default(double);
+                return System.Math.Sqrt(x * x + y * y);
             }
         }
 

@@ -19,20 +19,54 @@ namespace MatrixModels
         public int Size;
         public StiffnessMatrix(int InitialDim)
         {
+            Size = InitialDim;
+            Values = new List<double>(new double[InitialDim]);
+            ColumnIndices = new List<int>();
+            for (int i = 0; i < InitialDim; i++)
+            {
+                ColumnIndices.Add(i);
+            }
         }
 
+        /// <summary>
+        /// The height of a column: its diagonal and the entries above it that are stored
+        /// </summary>
         public int GetRowLength(int row)
         {
-            return 0;
+            int next = row + 1 < ColumnIndices.Count ? ColumnIndices[row + 1] : Values.Count;
+            return next - ColumnIndices[row];
         }
 
         public void SetValue(int p, int q, double val)
         {
+            int row = Math.Min(p, q);
+            int column = Math.Max(p, q);
+            int height = GetRowLength(column);
+            if (column - row >= height)
+            {
+                if (val == 0)
+                {
+                    return;
+                }
+                int added = column - row - height + 1;
+                Values.InsertRange(ColumnIndices[column] + height, new double[added]);
+                for (int c = column + 1; c < ColumnIndices.Count; c++)
+                {
+                    ColumnIndices[c] += added;
+                }
+            }
+            Values[ColumnIndices[column] + column - row] = val;
         }
 
         public double GetValue(int _iRow, int _iColumn)
         {
-            return default(double);
+            int row = Math.Min(_iRow, _iColumn);
+            int column = Math.Max(_iRow, _iColumn);
+            if (column - row >= GetRowLength(column))
+            {
+                return 0;
+            }
+            return Values[ColumnIndices[column] + column - row];
         }
 
         public Matrix ToDense()
@@ -48,13 +82,44 @@ namespace MatrixModels
             return new Matrix(dense);
         }
 
+        /// <summary>
+        /// Factorizes the matrix in place into L D L^T: D on the diagonal, L^T above it
+        /// </summary>
         public void Factorize()
         {
+            for (int j = 0; j < Size; j++)
+            {
+                int cj = ColumnIndices[j];
+                int top = j - GetRowLength(j) + 1;
+                for (int i = top + 1; i < j; i++)
+                {
+                    int ci = ColumnIndices[i];
+                    double sum = 0;
+                    for (int r = Math.Max(top, i - GetRowLength(i) + 1); r < i; r++)
+                    {
+                        sum += Values[ci + i - r] * Values[cj + j - r];
+                    }
+                    Values[cj + j - i] -= sum;
+                }
+                double diagonal = Values[cj];
+                for (int i = top; i < j; i++)
+                {
+                    double g = Values[cj + j - i];
+                    double l = g / Values[ColumnIndices[i]];
+                    diagonal -= l * g;
+                    Values[cj + j - i] = l;
+                }
+                Values[cj] = diagonal;
+            }
         }
 
         public object Clone()
         {
-            return null;
+            StiffnessMatrix clone = new StiffnessMatrix(0);
+            clone.Size = Size;
+            clone.Values = new List<double>(Values);
+            clone.ColumnIndices = new List<int>(ColumnIndices);
+            return clone;
         }
 
         public static StiffnessMatrix operator *(StiffnessMatrix Mtrx1, double Scalar)

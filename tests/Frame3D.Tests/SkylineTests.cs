@@ -1,0 +1,28 @@
+using MatrixModels;
+using Vectors;
+using LinearSolvers;
+using Xunit;
+
+namespace Frame3D.Tests
+{
+    public class SkylineTests
+    {
+        [Fact]
+        public void FactorizedSkylineSolvesAndMultiplies()
+        {
+            double[,] a = { { 4, 1, 0, 0 }, { 1, 5, 2, 0 }, { 0, 2, 6, 1 }, { 0, 0, 1, 3 } };
+            var k = new StiffnessMatrix(4);
+            for (int r = 0; r < 4; r++)
+                for (int c = r; c < 4; c++)
+                    k.SetValue(r, c, a[r, c]);
+            var x = new Vector(new double[] { 1, -2, 3, 0.5 });
+            var b = k * x;
+            Assert.Equal(4 * 1 - 2, b.Values[0], 12);
+            var f = (StiffnessMatrix)k.Clone();
+            f.Factorize();
+            var solved = MatrixSolver.SolveSparse(f, b);
+            for (int i = 0; i < 4; i++) Assert.Equal(x.Values[i], solved.Values[i], 10);
+            Assert.Equal(2, k.GetValue(2, 1));
+        }
+    }
+}
