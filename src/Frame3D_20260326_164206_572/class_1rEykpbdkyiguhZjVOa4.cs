@@ -6,7 +6,11 @@ namespace Solution {
         public Vectors.Vector[] Accelerations;
         public Vectors.Vector[] Loads;
         public Vectors.Vector[] Residuals;
-        public SolutionBuffers(int SolutionSteps) {}
+        public SolutionBuffers(int SolutionSteps) {
+            Displacements = new Vectors.Vector[SolutionSteps];
+            Forces = new Vectors.Vector[SolutionSteps];
+            Loads = new Vectors.Vector[SolutionSteps];
+        }
         
         static SolutionBuffers() {
             ResourceInstaller.InstallNativeLibrary();

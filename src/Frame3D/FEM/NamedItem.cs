@@ -9,11 +9,12 @@ namespace NamedItems
 
         public NamedItem(string _name)
         {
+            Name = _name;
         }
 
         public override bool Equals(object obj)
         {
-            return true;
+            return obj is NamedItem && ((NamedItem)obj).Name == Name;
         }
     }
 }

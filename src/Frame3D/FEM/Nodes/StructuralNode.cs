@@ -55,11 +55,18 @@ namespace NodeModels
 
         internal StructuralNode(int _index, double _x, double _y, double _z, int _TotalSolutionSteps)
         {
+            Index = _index;
+            X = _x;
+            Y = _y;
+            Z = _z;
+            totalSolutionSteps = _TotalSolutionSteps;
+            ResultVectors = new Vector[_TotalSolutionSteps];
+            ReactionVectors = new Vector[_TotalSolutionSteps];
         }
 
         public override bool Equals(object obj)
         {
-            return true;
+            return obj is StructuralNode && ((StructuralNode)obj).Index == Index;
         }
 
         internal bool IsDofActive(int dof)

@@ -16,6 +16,9 @@ namespace Frame3D
 
         public SuperPointLoad(double _x, double _P, LoadDefinitionFromStartingNode _loadDef)
         {
+            Position = _x;
+            Magnitude = _P;
+            LoadDefinition = _loadDef;
         }
 
         internal double EvaluateAt(double x)

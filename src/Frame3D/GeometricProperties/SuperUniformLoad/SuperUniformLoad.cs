@@ -17,11 +17,23 @@ namespace Frame3D
 
         public SuperUniformLoad(double _xA, double _xB, double _pA, double _pB, LoadDefinitionFromStartingNode _loadDef)
         {
+            StartPosition = _xA;
+            EndPosition = _xB;
+            StartMagnitude = _pA;
+            EndMagnitude = _pB;
+            LoadDefinition = _loadDef;
         }
 
+        /// <summary>
+        /// The load's intensity at x (in the units of its positions), zero outside it
+        /// </summary>
         internal double EvaluateAt(double x)
         {
-            return default(double);
+            if (x < StartPosition || x > EndPosition)
+            {
+                return 0;
+            }
+            return StartMagnitude + (EndMagnitude - StartMagnitude) * (x - StartPosition) / (EndPosition - StartPosition);
         }
 
         internal double Integrate(double x)
