@@ -1,6 +1,8 @@
 using MatrixModels;
 using Vectors;
 using LinearSolvers;
+using BeamElements;
+using MathLib;
 using Xunit;
 
 namespace Frame3D.Tests
@@ -23,6 +25,17 @@ namespace Frame3D.Tests
             var solved = MatrixSolver.SolveSparse(f, b);
             for (int i = 0; i < 4; i++) Assert.Equal(x.Values[i], solved.Values[i], 10);
             Assert.Equal(2, k.GetValue(2, 1));
+        }
+
+        [Fact]
+        public void LocalAxesFollowTheMemberAndItsPointInPlaneXY()
+        {
+            // a column along global Z with its point toward +X: local y along X, local z along Y
+            var axes = BeamElementFormulas.BuildLocalAxes(new Geometry.XYZ(1, 1, 0), new Geometry.XYZ(1, 1, 4), new Geometry.XYZ(3, 1, 2));
+            double[,] expected = { { 0, 0, 1 }, { 1, 0, 0 }, { 0, 1, 0 } };
+            for (int r = 0; r < 3; r++)
+                for (int c = 0; c < 3; c++)
+                    Assert.Equal(expected[r, c], axes.Data[r, c], 12);
         }
     }
 }

@@ -55,5 +55,19 @@ namespace Frame3D.Tests
             Assert.Equal(0, r[5], 6);
             Build.Near(0.0032552, member.GetDisplacementsForLoadCase(5, "P")[1]);
         }
+
+        [Fact]
+        public void DofWithoutStiffnessIsLeftOutOfTheSolve()
+        {
+            var model = new Model();
+            var member = Build.Cantilever(model, 5);
+            member.EndingNode_Releases = new MemberReleases { rx = true };
+            Build.NodeLoad(member.EndingNode, "P").Py = -10;
+            model.Solve();
+
+            double[] end = member.EndingNode.GetNodalDisplacementsForLoadCase("P");
+            Build.Near(-0.0032552, end[1]);
+            Assert.Equal(0, end[3]);
+        }
     }
 }
