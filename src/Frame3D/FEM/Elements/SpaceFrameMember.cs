@@ -72,8 +72,8 @@ namespace ElementModels
             PointInPlaneXY = _PointInPlaneXY;
             Material = _Material;
             Section = _Section;
-            StartingNode_Releases = _StartingNode_Releases ?? new MemberReleases();
-            EndingNode_Releases = _EndingNode_Releases ?? new MemberReleases();
+            StartingNode_Releases = _StartingNode_Releases;
+            EndingNode_Releases = _EndingNode_Releases;
             LumpedMass = _LumpedMassMatrix;
             Loads = _Load;
             TotalSolutionSteps = _TotalSolutionSteps;
