@@ -625,7 +625,7 @@ namespace Frame3D {
                 foreach (FrameSuperElement member in Members) {
                     int[] dofs = ElementDofs(member);
                     ElementModels.FrameElementModel segment = member.PointLoads[0];
-                    Vectors.Vector equivalent = segment.EquivalentNodalLoads(segment.LoadTransform.Loads[i], Gather(InitialDisplacements, dofs));
+                    Vectors.Vector equivalent = segment.EquivalentNodalLoads(segment.LoadTransform.Loads[i]) + segment.GlobalStiffness * Gather(InitialDisplacements, dofs);
                     for (int a = 0; a < 12; a++) {
                         forces[dofs[a]] -= equivalent.Values[a];
                     }

@@ -166,9 +166,9 @@ namespace ElementModels
 
         /// <summary>
         /// The loads in global axes on the element's nodes that stand for the member's fixed end forces
-        /// (local, member side) of a load case, the imposed displacements of the nodes included
+        /// (local, member side) of a load case
         /// </summary>
-        internal Vector EquivalentNodalLoads(Vector fixedEndForces, Vector imposedDisplacements)
+        internal Vector EquivalentNodalLoads(Vector fixedEndForces)
         {
             Vector extended = ExtendLoads(fixedEndForces);
             Vector nodeLoads = new Vector(new double[12]);
@@ -180,7 +180,7 @@ namespace ElementModels
                 Matrix kba = GlobalStiffness2.SubmatrixBottomLeft(released);
                 nodeLoads = nodeLoads - kba * (kaa.Inverse() * ReleasedPart(extended));
             }
-            return TransformMatrix.Transpose() * nodeLoads + GlobalStiffness * imposedDisplacements;
+            return TransformMatrix.Transpose() * nodeLoads;
         }
 
         private Vector ExtendLoads(Vector fixedEndForces)
@@ -225,7 +225,7 @@ namespace ElementModels
             }
             LoadTransform.Displacements[i] = member;
             LoadTransform.Forces[i] = LocalStiffness * member + fixedEndForces;
-            return GlobalStiffness * nodeDisplacements + EquivalentNodalLoads(fixedEndForces, new Vector(new double[12]));
+            return GlobalStiffness * nodeDisplacements + EquivalentNodalLoads(fixedEndForces);
         }
 
         internal override void Reset()
