@@ -251,9 +251,10 @@ namespace MatrixMath
         public static Vector operator * (Vector a, Matrix f)
         {
             int r = f.RowCount();
-            double[] res = new double[r];
+            int c = f.ColumnCount();
+            double[] res = new double[c];
 
-            for (int i = 0; i < r; i++)
+            for (int i = 0; i < c; i++)
             {
                 double sum = 0;
 
@@ -261,10 +262,10 @@ namespace MatrixMath
                 {
                     double xsum = 0;
 
-                    if ( (f.Data[i, x] != 0) &&
+                    if ( (f.Data[x, i] != 0) &&
                          (a.Values[x]     != 0))
                     {
-                        xsum = f.Data[i, x] * a.Values[x];
+                        xsum = f.Data[x, i] * a.Values[x];
                         sum += xsum;
                     }
                 }
@@ -276,12 +277,15 @@ namespace MatrixMath
 
         public static bool operator == (Matrix a, Matrix f)
         {
-            return true;
+            if (ReferenceEquals(a, f)) return true;
+            if (ReferenceEquals(a, null) || ReferenceEquals(f, null)) return false;
+            return a.RowCount() == f.RowCount() && a.ColumnCount() == f.ColumnCount()
+                && a.Data.Cast<double>().SequenceEqual(f.Data.Cast<double>());
         }
 
         public static bool operator != (Matrix a, Matrix f)
         {
-            return true;
+            return !(a == f);
         }
 
 
@@ -493,7 +497,7 @@ namespace MatrixMath
             {
                 for (int j = cond.Count; j < RowCount(); j++)
                 {
-                    res[j - cond.Count, i] = K.Data[i, j];
+                    res[j - cond.Count, i] = K.Data[j, i];
                 }
             }
 
@@ -549,7 +553,7 @@ namespace MatrixMath
             {
                 for (int j = cond.Count; j < RowCount(); j++)
                 {
-                    res[j - cond.Count, i - cond.Count] = K.Data[i, j];
+                    res[i - cond.Count, j - cond.Count] = K.Data[i, j];
                 }
             }
 
@@ -575,6 +579,22 @@ namespace MatrixMath
                 for (int j = dof + 1; j < ColumnCount() + 1; j++)
                 {
                     temp[i, j] = Data[i - 1, j - 1];
+                }
+            }
+
+            for (int i = 0; i < dof; i++)
+            {
+                for (int j = dof + 1; j < ColumnCount() + 1; j++)
+                {
+                    temp[i, j] = Data[i, j - 1];
+                }
+            }
+
+            for (int i = dof + 1; i < RowCount() + 1; i++)
+            {
+                for (int j = 0; j < dof; j++)
+                {
+                    temp[i, j] = Data[i - 1, j];
                 }
             }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using LoadCases;
 using Xunit;
 
 namespace Frame3D.Tests
@@ -70,6 +72,16 @@ namespace Frame3D.Tests
                 combined[r](envelope, (min, max) => { Same(p.Zip(q, Math.Min).ToArray(), min); Same(p.Zip(q, Math.Max).ToArray(), max); });
                 combined[r](nested, (min, max) => { Same(a.Zip(b, Math.Min).ToArray(), min); Same(a.Zip(b, Math.Max).ToArray(), max); });
             }
+        }
+
+        [Fact]
+        public void LoadCaseEntriesAreTheSameByName()
+        {
+            var dead = new LoadCaseEntry("D", LoadCaseType.DEAD);
+            Assert.True(dead.Equals(new LoadCaseEntry("D", LoadCaseType.DEAD)));
+            Assert.False(dead.Equals(new LoadCaseEntry("L", LoadCaseType.LIVE)));
+            Assert.False(dead.Equals("D"));
+            Assert.Equal(2, new HashSet<LoadCaseEntry> { dead, new LoadCaseEntry("D", LoadCaseType.DEAD), new LoadCaseEntry("L", LoadCaseType.LIVE) }.Count);
         }
     }
 }

@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using MatrixModels;
 using Vectors;
 using LinearSolvers;
 using BeamElements;
 using MathLib;
+using MatrixMath;
+using SpectrumAnalysis;
 using Xunit;
 
 namespace Frame3D.Tests
@@ -36,6 +39,37 @@ namespace Frame3D.Tests
             for (int r = 0; r < 3; r++)
                 for (int c = 0; c < 3; c++)
                     Assert.Equal(expected[r, c], axes.Data[r, c], 12);
+        }
+
+        [Fact]
+        public void DenseRowProductSubmatricesZeroRowColumnAndEquality()
+        {
+            var m = new Matrix(new double[,] { { 1, 2, 3 }, { 4, 5, 6 } });
+            Assert.Equal(new double[] { -3, -3, -3 }, (new Vector(new double[] { 1, -1 }) * m).Values);
+            var k = new Matrix(new double[,] { { 1, 2 }, { 3, 4 } }).InsertZeroRowColumn(1);
+            var expected = new Matrix(new double[,] { { 1, 0, 2 }, { 0, 0, 0 }, { 3, 0, 4 } });
+            Assert.True(k == expected);
+            Assert.False(k != expected);
+            Assert.True(k != m);
+            Assert.True(k != new Matrix(new double[3, 3]));
+            var a = new Matrix(new double[,] { { 1, 2, 3 }, { 4, 5, 6 }, { 7, 8, 9 } });
+            Assert.True(a.SubmatrixBottomLeft(new List<int> { 2 }) == new Matrix(new double[,] { { 2 }, { 8 } }));
+            Assert.True(a.SubmatrixBottomRight(new List<int> { 2 }) == new Matrix(new double[,] { { 1, 3 }, { 7, 9 } }));
+        }
+
+        [Fact]
+        public void SpectrumResponseRunsForTheDirectionItIsGiven()
+        {
+            var mass = new StiffnessMatrix(2);
+            mass.SetValue(0, 0, 1);
+            mass.SetValue(1, 1, 1);
+            var response = new SpectrumResponse(ResponseSpectrumDirection.UY)
+            {
+                Stiffness = new StiffnessMatrix(2), Mass = mass, Transformation = new Matrix(new double[,] { { 1 }, { 0 } }),
+                ShapeFactors = new double[,] { { 0 }, { 1 }, { 0 } }, SpectrumSa = new Vector(new double[] { 1 })
+            };
+            response.YDofs.Add(1);
+            Assert.Equal(new double[2], Assert.Single(response.ComputeSpectrumResponse()).Values);
         }
     }
 }

@@ -32,6 +32,10 @@ namespace SpectrumAnalysis
 
         public SpectrumResponse(ResponseSpectrumDirection _direction)
         {
+            Direction = _direction;
+            XDofs = new List<int>();
+            YDofs = new List<int>();
+            ZDofs = new List<int>();
         }
 
         /// <summary>

@@ -30,6 +30,9 @@ namespace Definitions
         /// </summary>
         public LoadCombination2(string _name, ResponseSpectrumDirection _direction, ModeComboType _Type)
         {
+            Name = _name;
+            Direction = _direction;
+            ComboType = _Type;
         }
 
         #endregion Constructor
