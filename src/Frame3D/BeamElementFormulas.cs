@@ -11,19 +11,15 @@ namespace BeamElements
     {
 
         //좌표값으로부터 전사 행렬 구하기
-        internal static Matrix BuildLocalAxes(XYZ globalXYZ, 
-                             XYZ LocalLength,
-                             XYZ LocalReferPoint)
+        internal static Matrix BuildLocalAxes(XYZ start, 
+                             XYZ end,
+                             XYZ pointInPlaneXY)
         {
-            var shiftedlocal_1 = LocalLength;
-            var shiftedlocal_1point = LocalReferPoint;
-
-
             double[,] theta_ = new double[3, 3];
 
-            double dif_0 = shiftedlocal_1.x - globalXYZ.x;
-            double dif_1 = shiftedlocal_1.y - globalXYZ.y;
-            double dif_2 = shiftedlocal_1.z - globalXYZ.z;
+            double dif_0 = end.x - start.x;
+            double dif_1 = end.y - start.y;
+            double dif_2 = end.z - start.z;
 
             double xl_length = Math.Sqrt(
                     dif_0 * dif_0 +
@@ -36,12 +32,10 @@ namespace BeamElements
             double xly = (dif_1) / xl_length;
             double xlz = (dif_2) / xl_length;
 
-            XYZ xlxyz = shiftedlocal_1point;
-            XYZ globalXYZ_ = globalXYZ;
             XYZ zlxyz;
-            zlxyz.x = xlxyz.x - globalXYZ_.x;
-            zlxyz.y = xlxyz.y - globalXYZ_.y;
-            zlxyz.z = xlxyz.z - globalXYZ_.z;
+            zlxyz.x = pointInPlaneXY.x - start.x;
+            zlxyz.y = pointInPlaneXY.y - start.y;
+            zlxyz.z = pointInPlaneXY.z - start.z;
 
             XYZ ValueofA;
             ValueofA.x = (xly * zlxyz.z - xlz * zlxyz.y);
@@ -131,13 +125,13 @@ namespace BeamElements
         internal static StiffnessMatrix BuildStiffnessMatrix(FrameElementModel sp,
                                 double g1y,
                                 double g1z,
-                                bool rigid
+                                bool ignored
                                         )
 
         {
             StiffnessMatrix _k_local = new StiffnessMatrix(12);
 
-            if (rigid)
+            if (ignored)
             {
                 return _k_local;
             }
@@ -163,14 +157,14 @@ namespace BeamElements
             double _Iy = sp.Section.MomentOfInertiaY;
             double _Iz = sp.Section.MomentOfInertiaZ;
             double _It = sp.Section.TorsionalConstant;
-            double _Ip = sp.Section.Area;
+            double _A = sp.Section.Area;
 
             double dux = sp.Length;
             double square_dux = dux * dux;
             double cubic_dux = dux * dux * dux;
 
-            _k_local.SetValue(0, 0, E * _Ip / dux);
-            _k_local.SetValue(0, 6, -E * _Ip / dux);
+            _k_local.SetValue(0, 0, E * _A / dux);
+            _k_local.SetValue(0, 6, -E * _A / dux);
 
             //#2
             _k_local.SetValue(1, 1, rho_y * 12 * E * _Iz / cubic_dux);
@@ -204,7 +198,7 @@ namespace BeamElements
 
 
             //#7
-            _k_local.SetValue(6, 6, E * _Ip / dux);
+            _k_local.SetValue(6, 6, E * _A / dux);
 
 
             //#8

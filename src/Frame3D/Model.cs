@@ -63,8 +63,8 @@ namespace Frame3D {
         public double RigidOffsetEndDx = 0.0;
         public bool CompressionOnlyMember = false;
         internal System.Collections.Generic.List<double> Stations = null;
-        internal System.Collections.Generic.List<ElementModels.FrameElementModel> PointLoads = null;
-        internal System.Collections.Generic.List<NamedItems.NamedItem> SegmentNames = null;
+        internal System.Collections.Generic.List<ElementModels.FrameElementModel> AnalysisElements = null;
+        internal System.Collections.Generic.List<NamedItems.NamedItem> LoadCaseNames = null;
         public FrameSuperElement(int _index, SuperNode _StartingNode, SuperNode _EndingNode, XYZ _PointInPlaneXY, Material _Material, FrameElementSection _Section, MemberReleases _StartingNode_Releases, MemberReleases _EndingNode_Releases, bool _ConsiderShearEffect, double _ky, double _kz) {
             index = _index;
             StartingNode = _StartingNode;
@@ -92,32 +92,32 @@ namespace Frame3D {
             result = 0;
             return result;
         }
-        private int FindLoadCombinationIndex(string name) {
-            return SegmentNames == null ? -1 : SegmentNames.IndexOf(new NamedItems.NamedItem(name));
+        private int FindLoadCaseIndex(string name) {
+            return LoadCaseNames == null ? -1 : LoadCaseNames.IndexOf(new NamedItems.NamedItem(name));
         }
         public double[] GetDisplacementsForLoadCase(double Loc, string LoadCaseName) {
-            int i = FindLoadCombinationIndex(LoadCaseName);
+            int i = FindLoadCaseIndex(LoadCaseName);
             if (i < 0) {
                 return new double[6];
             }
-            Solution.SolutionBuffers results = PointLoads[0].LoadTransform;
+            Solution.SolutionBuffers results = AnalysisElements[0].LoadCaseResults;
             return DisplacementsAt(Loc, results.Displacements[i].Values, results.Forces[i].Values, LoadCaseName);
         }
         public void GetDisplacementsForLoadCombination(double Loc, object comb, out double[] MinValues, out double[] MaxValues) {
             ((LoadCombination)comb).Evaluate(name => GetDisplacementsForLoadCase(Loc, name), out MinValues, out MaxValues);
         }
         public double[] GetInternalForcesForLoadCase(double Loc, string LoadCaseName) {
-            int i = FindLoadCombinationIndex(LoadCaseName);
+            int i = FindLoadCaseIndex(LoadCaseName);
             if (i < 0) {
                 return new double[6];
             }
-            return ForcesAt(Loc, PointLoads[0].LoadTransform.Forces[i].Values, LoadCaseName);
+            return ForcesAt(Loc, AnalysisElements[0].LoadCaseResults.Forces[i].Values, LoadCaseName);
         }
         public void GetInternalForcesForLoadCombination(double Loc, object comb, out double[] MinValues, out double[] MaxValues) {
             ((LoadCombination)comb).Evaluate(name => GetInternalForcesForLoadCase(Loc, name), out MinValues, out MaxValues);
         }
         internal override void ComputeStiffness(bool IgnoreElement) {
-            PointLoads[0].ComputeStiffness(IgnoreElement);
+            AnalysisElements[0].ComputeStiffness(IgnoreElement);
         }
         internal override void Assemble() {
         }
@@ -140,9 +140,9 @@ namespace Frame3D {
                 }
             }
             Stations.Sort();
-            ElementModels.FrameElementModel segment = PointLoads[0];
-            for (int i = 0; i < SegmentNames.Count; i++) {
-                segment.LoadTransform.Loads[i] = Ignored ? new Vectors.Vector(new double[12]) : FixedEndForces(SegmentNames[i].Name);
+            ElementModels.FrameElementModel segment = AnalysisElements[0];
+            for (int i = 0; i < LoadCaseNames.Count; i++) {
+                segment.LoadCaseResults.Loads[i] = Ignored ? new Vectors.Vector(new double[12]) : FixedEndForces(LoadCaseNames[i].Name);
             }
         }
         // The member fixed at its start carries the loads as a cantilever; the end is then brought back
@@ -153,7 +153,7 @@ namespace Frame3D {
             double[] start = { r[0], r[1], r[2], r[3], r[4] - length * r[2], r[5] + length * r[1] };
             double[] end = DisplacementsAt(length, new double[6], start, name);
             double[] forces = new double[12];
-            MatrixMath.Matrix k = PointLoads[0].LocalStiffness;
+            MatrixMath.Matrix k = AnalysisElements[0].LocalStiffness;
             for (int a = 0; a < 12; a++) {
                 forces[a] = a < 6 ? start[a] : 0;
                 for (int b = 0; b < 6; b++) {
@@ -511,24 +511,24 @@ namespace Frame3D {
             AnalysisNodes = new System.Collections.Generic.List<NodeModels.StructuralNode>();
             for (int i = 0; i < InputNodes.Count; i++) {
                 SuperNode node = InputNodes[i];
-                node.Constraint = new NodeModels.StructuralNode(i, node.x, node.y, node.z, LoadCaseNames.Count);
-                node.Constraint.RestrainX = node.dof1constraint;
-                node.Constraint.RestrainY = node.dof2constraint;
-                node.Constraint.RestrainZ = node.dof3constraint;
-                node.Constraint.RestrainRotX = node.dof4constraint;
-                node.Constraint.RestrainRotY = node.dof5constraint;
-                node.Constraint.RestrainRotZ = node.dof6constraint;
-                node.ConnectedSegments = LoadCaseNames;
-                AnalysisNodes.Add(node.Constraint);
+                node.AnalysisNode = new NodeModels.StructuralNode(i, node.x, node.y, node.z, LoadCaseNames.Count);
+                node.AnalysisNode.RestrainX = node.dof1constraint;
+                node.AnalysisNode.RestrainY = node.dof2constraint;
+                node.AnalysisNode.RestrainZ = node.dof3constraint;
+                node.AnalysisNode.RestrainRotX = node.dof4constraint;
+                node.AnalysisNode.RestrainRotY = node.dof5constraint;
+                node.AnalysisNode.RestrainRotZ = node.dof6constraint;
+                node.LoadCaseNames = LoadCaseNames;
+                AnalysisNodes.Add(node.AnalysisNode);
             }
         }
         private void PrepareElements() {
             foreach (FrameSuperElement member in Members) {
-                ElementModels.FrameElementModel segment = new ElementModels.FrameElementModel(member.index, member.StartingNode.Constraint, member.EndingNode.Constraint, member.PointInPlaneXY, member.Material, member.Section, member.StartingNode_Releases, member.EndingNode_Releases, false, null, LoadCaseNames.Count, member.ConsiderShearEffect, member.ShearStiffnessY, member.ShearStiffnessZ);
+                ElementModels.FrameElementModel segment = new ElementModels.FrameElementModel(member.index, member.StartingNode.AnalysisNode, member.EndingNode.AnalysisNode, member.PointInPlaneXY, member.Material, member.Section, member.StartingNode_Releases, member.EndingNode_Releases, false, null, LoadCaseNames.Count, member.ConsiderShearEffect, member.ShearStiffnessY, member.ShearStiffnessZ);
                 segment.RigidOffsetStart = member.RigidOffsetStartDx;
                 segment.RigidOffsetEnd = member.RigidOffsetEndDx;
-                member.PointLoads = new System.Collections.Generic.List<ElementModels.FrameElementModel> { segment };
-                member.SegmentNames = LoadCaseNames;
+                member.AnalysisElements = new System.Collections.Generic.List<ElementModels.FrameElementModel> { segment };
+                member.LoadCaseNames = LoadCaseNames;
                 member.Ignored = false;
             }
         }
@@ -558,8 +558,8 @@ namespace Frame3D {
         private int[] ElementDofs(FrameSuperElement member) {
             int[] dofs = new int[12];
             for (int d = 0; d < 6; d++) {
-                dofs[d] = 6 * member.StartingNode.Constraint.Index + d;
-                dofs[d + 6] = 6 * member.EndingNode.Constraint.Index + d;
+                dofs[d] = 6 * member.StartingNode.AnalysisNode.Index + d;
+                dofs[d + 6] = 6 * member.EndingNode.AnalysisNode.Index + d;
             }
             return dofs;
         }
@@ -580,7 +580,7 @@ namespace Frame3D {
                 member.ComputeStiffness(member.Ignored);
                 member.ApplyLoads();
                 int[] dofs = ElementDofs(member);
-                MatrixMath.Matrix k = member.PointLoads[0].GlobalStiffness;
+                MatrixMath.Matrix k = member.AnalysisElements[0].GlobalStiffness;
                 for (int a = 0; a < 12; a++) {
                     for (int b = 0; b < 12; b++) {
                         int row = DofNumbers[dofs[a]], column = DofNumbers[dofs[b]];
@@ -624,8 +624,8 @@ namespace Frame3D {
                 double[] forces = (double[])loads.Clone();
                 foreach (FrameSuperElement member in Members) {
                     int[] dofs = ElementDofs(member);
-                    ElementModels.FrameElementModel segment = member.PointLoads[0];
-                    Vectors.Vector equivalent = segment.EquivalentNodalLoads(segment.LoadTransform.Loads[i]) + segment.GlobalStiffness * Gather(InitialDisplacements, dofs);
+                    ElementModels.FrameElementModel segment = member.AnalysisElements[0];
+                    Vectors.Vector equivalent = segment.EquivalentNodalLoads(segment.LoadCaseResults.Loads[i]) + segment.GlobalStiffness * Gather(InitialDisplacements, dofs);
                     for (int a = 0; a < 12; a++) {
                         forces[dofs[a]] -= equivalent.Values[a];
                     }
@@ -665,9 +665,9 @@ namespace Frame3D {
                 ComputeReactions();
                 changed = false;
                 foreach (FrameSuperElement member in Members.Where(e => e.CompressionOnlyMember)) {
-                    ElementModels.FrameElementModel segment = member.PointLoads[0];
+                    ElementModels.FrameElementModel segment = member.AnalysisElements[0];
                     Vectors.Vector local = segment.TransformMatrix * Gather(DisplacementVectors[loadCaseIndex], ElementDofs(member));
-                    bool tension = member.Ignored ? local.Values[6] > local.Values[0] : segment.LoadTransform.Forces[loadCaseIndex].Values[0] < 0;
+                    bool tension = member.Ignored ? local.Values[6] > local.Values[0] : segment.LoadCaseResults.Forces[loadCaseIndex].Values[0] < 0;
                     if (tension != member.Ignored) {
                         member.Ignored = tension;
                         changed = true;
@@ -697,7 +697,7 @@ namespace Frame3D {
             double[] reactions = new double[DofCount];
             foreach (FrameSuperElement member in Members) {
                 int[] dofs = ElementDofs(member);
-                Vectors.Vector forces = member.PointLoads[0].Recover(SolutionStep, Gather(u, dofs));
+                Vectors.Vector forces = member.AnalysisElements[0].Recover(SolutionStep, Gather(u, dofs));
                 for (int a = 0; a < 12; a++) {
                     reactions[dofs[a]] += forces.Values[a];
                 }
@@ -792,8 +792,8 @@ namespace Frame3D {
         internal double NodalStiffness;
         internal double NodalDamping;
         public System.Collections.Generic.List<LinearLoadCaseForSuperNode> LinearLoadCasesList;
-        internal NodeModels.StructuralNode Constraint = null;
-        internal System.Collections.Generic.List<NamedItems.NamedItem> ConnectedSegments = null;
+        internal NodeModels.StructuralNode AnalysisNode = null;
+        internal System.Collections.Generic.List<NamedItems.NamedItem> LoadCaseNames = null;
         public SuperNode(int _index, double _x, double _y, double _z) {
             NodeIndex = _index;
             x = _x;
@@ -810,18 +810,18 @@ namespace Frame3D {
             return obj is SuperNode && ((SuperNode)obj).NodeIndex == NodeIndex;
         }
         private int FindLoadCaseIndex(string name) {
-            return ConnectedSegments == null ? -1 : ConnectedSegments.IndexOf(new NamedItems.NamedItem(name));
+            return LoadCaseNames == null ? -1 : LoadCaseNames.IndexOf(new NamedItems.NamedItem(name));
         }
         public double[] GetNodalDisplacementsForLoadCase(string LoadCaseName) {
             int i = FindLoadCaseIndex(LoadCaseName);
-            return i < 0 ? new double[6] : (double[])Constraint.ResultVectors[i].Values.Clone();
+            return i < 0 ? new double[6] : (double[])AnalysisNode.ResultVectors[i].Values.Clone();
         }
         public void GetNodalDisplacementsForLoadCombination(object comb, out double[] MinValues, out double[] MaxValues) {
             ((LoadCombination)comb).Evaluate(GetNodalDisplacementsForLoadCase, out MinValues, out MaxValues);
         }
         public double[] GetReactionsForLoadCase(string LoadCaseName) {
             int i = FindLoadCaseIndex(LoadCaseName);
-            return i < 0 ? new double[6] : (double[])Constraint.ReactionVectors[i].Values.Clone();
+            return i < 0 ? new double[6] : (double[])AnalysisNode.ReactionVectors[i].Values.Clone();
         }
         public void GetReactionsForLoadCombination(object comb, out double[] MinValues, out double[] MaxValues) {
             ((LoadCombination)comb).Evaluate(GetReactionsForLoadCase, out MinValues, out MaxValues);

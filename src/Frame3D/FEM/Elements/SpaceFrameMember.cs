@@ -44,9 +44,9 @@ namespace ElementModels
         internal double RigidOffsetEnd;
                     
         public Matrix LocalStiffness;
-        public Matrix GlobalStiffness2;
+        public Matrix ExtendedStiffness;
         internal StiffnessMatrix StiffnessMatrix;
-        internal SolutionBuffers LoadTransform;
+        internal SolutionBuffers LoadCaseResults;
         #region constructor
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace ElementModels
             LumpedMass = _LumpedMassMatrix;
             Loads = _Load;
             TotalSolutionSteps = _TotalSolutionSteps;
-            LoadTransform = new SolutionBuffers(_TotalSolutionSteps);
+            LoadCaseResults = new SolutionBuffers(_TotalSolutionSteps);
             if (_ConsiderShearEffect)
             {
                 g1y = _Section.MomentOfInertiaZ / _ky;
@@ -89,14 +89,14 @@ namespace ElementModels
 
         /// <summary>
         /// Member stiffness in local axes between its nodes (LocalStiffness, rigid end offsets included),
-        /// the same with the end releases (GlobalStiffness2, see Release) and in global axes (GlobalStiffness).
+        /// the same with the end releases (ExtendedStiffness, see Release) and in global axes (GlobalStiffness).
         /// An ignored element has no stiffness.
         /// </summary>
-        internal override void ComputeStiffness(bool doParallel)
+        internal override void ComputeStiffness(bool IgnoreElement)
         {
             BuildGeometry();
             UpdateTransform();
-            Matrix flexible = BeamElementFormulas.BuildStiffnessMatrix(this, g1y, g1z, doParallel).ToDense();
+            Matrix flexible = BeamElementFormulas.BuildStiffnessMatrix(this, g1y, g1z, IgnoreElement).ToDense();
             double[,] arms = new double[12, 12];
             for (int i = 0; i < 12; i++)
             {
@@ -110,7 +110,7 @@ namespace ElementModels
             Matrix rigidArms = new Matrix(arms);
             LocalStiffness = rigidArms.Transpose() * flexible * rigidArms;
             Release();
-            GlobalStiffness = TransformMatrix.Transpose() * Condense(GlobalStiffness2) * TransformMatrix;
+            GlobalStiffness = TransformMatrix.Transpose() * Condense(ExtendedStiffness) * TransformMatrix;
         }
 
         internal void BuildGeometry()
@@ -126,7 +126,7 @@ namespace ElementModels
         {
         }
 
-        internal override void ComputeMass(bool doParallel)
+        internal override void ComputeMass(bool IgnoreElement)
         {
         }
 
@@ -134,7 +134,7 @@ namespace ElementModels
         {
         }
 
-        internal override void ComputeDamping(bool doParallel)
+        internal override void ComputeDamping(bool IgnoreElement)
         {
         }
 
@@ -173,11 +173,11 @@ namespace ElementModels
             Vector extended = ExtendLoads(fixedEndForces);
             Vector nodeLoads = new Vector(new double[12]);
             Array.Copy(extended.Values, nodeLoads.Values, 12);
-            List<int> released = ReleasedDofs(GlobalStiffness2);
+            List<int> released = ReleasedDofs(ExtendedStiffness);
             if (released.Count > 0)
             {
-                Matrix kaa = GlobalStiffness2.SubmatrixTopLeft(released);
-                Matrix kba = GlobalStiffness2.SubmatrixBottomLeft(released);
+                Matrix kaa = ExtendedStiffness.SubmatrixTopLeft(released);
+                Matrix kba = ExtendedStiffness.SubmatrixBottomLeft(released);
                 nodeLoads = nodeLoads - kba * (kaa.Inverse() * ReleasedPart(extended));
             }
             return TransformMatrix.Transpose() * nodeLoads;
@@ -185,7 +185,7 @@ namespace ElementModels
 
         private Vector ExtendLoads(Vector fixedEndForces)
         {
-            double[] extended = new double[GlobalStiffness2.RowCount()];
+            double[] extended = new double[ExtendedStiffness.RowCount()];
             for (int j = 0; j < 12; j++)
             {
                 extended[DegreeOfFreedomMap[j]] += fixedEndForces.Values[j];
@@ -206,14 +206,14 @@ namespace ElementModels
         /// </summary>
         internal Vector Recover(int i, Vector nodeDisplacements)
         {
-            Vector fixedEndForces = LoadTransform.Loads[i];
+            Vector fixedEndForces = LoadCaseResults.Loads[i];
             Vector local = TransformMatrix * nodeDisplacements;
             Vector member = (Vector)local.Clone();
-            List<int> released = ReleasedDofs(GlobalStiffness2);
+            List<int> released = ReleasedDofs(ExtendedStiffness);
             if (released.Count > 0)
             {
-                Matrix kaa = GlobalStiffness2.SubmatrixTopLeft(released);
-                Matrix kab = GlobalStiffness2.SubmatrixTopRight(released);
+                Matrix kaa = ExtendedStiffness.SubmatrixTopLeft(released);
+                Matrix kab = ExtendedStiffness.SubmatrixTopRight(released);
                 Vector ends = -1 * (kaa.Inverse() * (kab * local + ReleasedPart(ExtendLoads(fixedEndForces))));
                 for (int j = 0; j < 12; j++)
                 {
@@ -223,8 +223,8 @@ namespace ElementModels
                     }
                 }
             }
-            LoadTransform.Displacements[i] = member;
-            LoadTransform.Forces[i] = LocalStiffness * member + fixedEndForces;
+            LoadCaseResults.Displacements[i] = member;
+            LoadCaseResults.Forces[i] = LocalStiffness * member + fixedEndForces;
             return GlobalStiffness * nodeDisplacements + EquivalentNodalLoads(fixedEndForces);
         }
 
@@ -232,7 +232,7 @@ namespace ElementModels
         {
         }
 
-        internal override void ComputeForces(bool doParallel)
+        internal override void ComputeForces(bool IgnoreElement)
         {
         }
 
@@ -242,7 +242,7 @@ namespace ElementModels
         }
 
         /// <summary>
-        /// Builds GlobalStiffness2, the local stiffness on the twelve node DOFs followed by one DOF for each
+        /// Builds ExtendedStiffness, the local stiffness on the twelve node DOFs followed by one DOF for each
         /// released member end, which a spring of the release's stiffness (none if zero) ties to its node.
         /// DegreeOfFreedomMap tells where each member end DOF stands.
         /// </summary>
@@ -274,7 +274,7 @@ namespace ElementModels
                     k[m, j] -= springs[j];
                 }
             }
-            GlobalStiffness2 = new Matrix(k);
+            ExtendedStiffness = new Matrix(k);
         }
 
         public void GetT0DisplacementLoad(double xOrig, int i, ref double ux, ref double uy, ref double uz, ref double rx, ref double ry, ref double rz)
