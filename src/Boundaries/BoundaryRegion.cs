@@ -21,13 +21,10 @@ namespace Boundaries {
             NativeLoader.LoadNativeLibrary();
         }
         private int FindLoadCombinationIndex(string name) {
-            int result;
-            result = 0;
-            return result;
+            return 0;
         }
         public double[] GetValues(string name) {
-            double[] result = default(double[]);
-            return result;
+            return null;
         }
         public void Evaluate(object combination, out double[] minValues, out double[] maxValues) {
             minValues = default(double[]);

@@ -88,9 +88,7 @@ namespace Frame3D {
             return new XYZ(EndingNode.x - StartingNode.x, EndingNode.y - StartingNode.y, EndingNode.z - StartingNode.z).Magnitude();
         }
         private int FindSegmentIndex(double location, ref double localLocation) {
-            int result;
-            result = 0;
-            return result;
+            return 0;
         }
         private int FindLoadCaseIndex(string name) {
             return LoadCaseNames == null ? -1 : LoadCaseNames.IndexOf(new NamedItems.NamedItem(name));
@@ -743,10 +741,6 @@ namespace Frame3D {
         static Properties() {
             ResourceInstaller.InstallNativeLibrary();
             NativeLoader.LoadNativeLibrary();
-            WeightPerMass = 9.80665;
-            DistEpsilon = 1E-11;
-            LoadEpsilon = 0.0001;
-            MinAbsStiffness = 1E-08;
         }
     }
     public class ResponseSpectrumFunction {

@@ -7,9 +7,7 @@ namespace Utilities {
             NativeLoader.LoadNativeLibrary();
         }
         public static double Dot(double[] first, double[] second, double factor) {
-            double result;
-            result = ResourceInstaller.DefaultValue;
-            return result;
+            return ResourceInstaller.DefaultValue;
         }
     }
 }
