@@ -12,11 +12,9 @@ namespace Vectors {
             ResourceInstaller.InstallNativeLibrary();
             NativeLoader.LoadNativeLibrary();
         }
-        [System.Runtime.CompilerServices.SpecialName]
         public int Length() {
             return Values.Length;
         }
-        [System.Runtime.CompilerServices.SpecialName]
         public int ColumnCount() {
             return 0;
         }
